@@ -146,7 +146,6 @@ namespace UnityEngine {
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponentAttribute : Attribute {
 		public RequireComponentAttribute(Type requiredComponent) {
 		}
