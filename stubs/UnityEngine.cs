@@ -10,7 +10,6 @@ namespace UnityEngine {
 
 	public class Object {
 		static readonly List<Object> pendingDestroy = new List<Object>();
-		internal bool destroyed;
 
 		public virtual string name { get; set; }
 
@@ -21,9 +20,11 @@ namespace UnityEngine {
 
 		internal static void DestroyPending() {
 			foreach (Object obj in pendingDestroy) {
-				obj.destroyed = true;
 				if (obj is Component component) component.gameObject.components.Remove(component);
-				if (obj is GameObject gameObject) GameObject.all.Remove(gameObject);
+				if (obj is GameObject gameObject) {
+					gameObject.destroyed = true;
+					GameObject.all.Remove(gameObject);
+				}
 			}
 			pendingDestroy.Clear();
 		}
@@ -32,6 +33,7 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
+		internal bool destroyed;
 
 		public GameObject(string name) {
 			this.name = name;
@@ -100,10 +102,6 @@ namespace UnityEngine {
 
 		public static implicit operator Vector3(Vector2 v) {
 			return new Vector3(v.x, v.y, 0);
-		}
-
-		public static implicit operator Vector2(Vector3 v) {
-			return new Vector2(v.x, v.y);
 		}
 	}
 
