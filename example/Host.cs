@@ -123,7 +123,7 @@ public static class Host {
 	/// Waits for the truck to come in and the button to light, then holds the button until the
 	/// truck has gone.
 	/// </summary>
-	static void Drive(string truckName, string buttonName) {
+	public static void Drive(string truckName, string buttonName) {
 		GameObject truck = GameObject.Find(truckName);
 		tk2dButton button = GameObject.Find(buttonName).GetComponent<tk2dButton>();
 		RunUntil(() => button.enabled && truck.GetComponent<iTween>() == null);

@@ -566,26 +566,31 @@ public class Drag : MonoBehaviour {
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 51;
 				gameObject.transform.localPosition = myPos;
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+				iTween.Resume(GameObject.Find("pipe"));
 			}
 			if (transform.name == "pipe" && GameManager.Instance.pipe2){
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 51;
 				gameObject.transform.localPosition = myPos;
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+				iTween.Resume(GameObject.Find("pipe"));
 			}
 			if (transform.name == "pipe" && GameManager.Instance.pipe3){
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 51;
 				gameObject.transform.localPosition = myPos;
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+				iTween.Resume(GameObject.Find("pipe"));
 			}
 			if (transform.name == "pipe" && GameManager.Instance.pipe4){
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 51;
 				gameObject.transform.localPosition = myPos;
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+				iTween.Resume(GameObject.Find("pipe"));
 			}
 			if (transform.name == "pipe" && GameManager.Instance.pipe5){
 				gameObject.GetComponent<tk2dSprite>().SortingOrder = 51;
 				gameObject.transform.localPosition = myPos;
 				GameObject.Find("Arrow").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+				iTween.Resume(GameObject.Find("pipe"));
 			}
 		}
 		if (Application.loadedLevel == 5){
@@ -641,7 +646,7 @@ public class Drag : MonoBehaviour {
 			}
 			if (transform.name == "machine"){
 				gameObject.transform.localPosition = myPos;
-				gameObject.GetComponent<tk2dSprite>().SortingOrder = 2;
+				gameObject.GetComponent<tk2dSprite>().SortingOrder = 3;
 				iTween.Resume(GameObject.Find("machine"));
 			}
 			if (transform.name == "base"){
@@ -697,7 +702,7 @@ public class Drag : MonoBehaviour {
 			}
 			if (transform.name == "transformer"){		
 				gameObject.transform.localPosition = myPos;
-				gameObject.GetComponent<tk2dSprite>().SortingOrder = 26;
+				gameObject.GetComponent<tk2dSprite>().SortingOrder = 27;
 				iTween.Resume(GameObject.Find("transformer"));
 			}
 		}

@@ -114,15 +114,13 @@ public class Scene2 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Enables forward for truck3 and points the backward handlers at truck4 ahead of its turn.
+	/// Brings truck3 in and points the backward handlers at truck4 ahead of its turn. Forward is
+	/// unlocked in stoptyre2, once truck3 has stopped.
 	/// </summary>
 	void truckS2() {
 		iTween.MoveTo(GameObject.Find("truck3"), iTween.Hash("x",-3.245538f,"y",-1.792978f,"speed",2f,"easetype",iTween.EaseType.linear,"oncomplete","stoptyre2","oncompletetarget",gameObject));
 		iTween.RotateTo (GameObject.Find ("tyre33"), iTween.Hash ("z", 1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 		iTween.RotateTo(GameObject.Find ("tyre32"), iTween.Hash ("z", 1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
-		GameObject.Find("forward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,1f);	
-		
-		GameObject.Find("forward").GetComponent<tk2dButton>().enabled = true;
 		
 		GameObject.Find("backward").GetComponent<tk2dButton>().TouchDown = "Tbackward2";
 		GameObject.Find("backward").GetComponent<tk2dButton>().TouchUp = "T4stop";
@@ -136,6 +134,9 @@ public class Scene2 : MonoBehaviour {
 		iTween.Stop( GameObject.Find("tyre33"));
 		iTween.Stop( GameObject.Find("tyre32"));
 		GameObject.Find("soilpar3").GetComponent<ParticleSystem>().Stop();
+		GameObject.Find("forward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,1f);	
+		
+		GameObject.Find("forward").GetComponent<tk2dButton>().enabled = true;
 	}
 	
 	void Tforward2(){
@@ -155,7 +156,7 @@ public class Scene2 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Backward is enabled here, but it still drives truck4 while truck4 is moving in.
+	/// Brings truck4 in. Backward is unlocked in stoptyre3, once truck4 has stopped.
 	/// </summary>
 	void truck3S() {
 		iTween.MoveTo(GameObject.Find("truck4"),iTween.Hash("x",3.437098f,"y",-2.187991f,"speed",2f, "easetype", iTween.EaseType.linear,"oncomplete","stoptyre3","oncompletetarget",gameObject));
@@ -163,14 +164,14 @@ public class Scene2 : MonoBehaviour {
 		iTween.RotateTo(GameObject.Find("tyre44"), iTween.Hash("z",-1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 		iTween.RotateTo(GameObject.Find("tyre42"), iTween.Hash("z",-1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 		GameObject.Find("soilpar4").GetComponent<ParticleSystem>().Play();
-		GameObject.Find("backward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,1f);	
-		
-		GameObject.Find("backward").GetComponent<tk2dButton>().enabled = true;
 	}
 	void stoptyre3(){
 		GameObject.Find("soilpar4").GetComponent<ParticleSystem>().Stop();
 		iTween.Stop( GameObject.Find("tyre44"));
 		iTween.Stop( GameObject.Find("tyre42"));
+		GameObject.Find("backward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,1f);	
+		
+		GameObject.Find("backward").GetComponent<tk2dButton>().enabled = true;
 	}
 	void Tbackward2(){
 		GameObject.Find("soilpar4").GetComponent<ParticleSystem>().Play();

@@ -55,6 +55,23 @@ public class LevelTests {
 	}
 
 	[Fact]
+	public void Level2_NextTruckDrivingIn_ItsButtonLightsOnlyOnceItHasStopped() {
+		Host.Build(2);
+		Engine.Frame(Host.FrameTime);
+		tk2dButton forward = GameObject.Find("forward").GetComponent<tk2dButton>();
+		tk2dButton backward = GameObject.Find("backward").GetComponent<tk2dButton>();
+
+		Host.Drive("truck", "forward");
+		Host.Drive("truck2", "backward");
+		Host.RunUntil(() => forward.enabled);
+		AssertAt(-3.245538f, -1.792978f, At("truck3"));
+
+		Host.Drive("truck3", "forward");
+		Host.RunUntil(() => backward.enabled);
+		AssertAt(3.437098f, -2.187991f, At("truck4"));
+	}
+
+	[Fact]
 	public void Level1_PlankDroppedOutsideTheTarget_GoesBackAndHidesTheArrow() {
 		Host.Build(1);
 		Engine.Frame(Host.FrameTime);
@@ -70,10 +87,12 @@ public class LevelTests {
 	public void Level4_PipeOnHole2WhileHole1IsCurrent_DoesNotSnapAndGoesBack() {
 		Host.Build(4);
 		Engine.Frame(Host.FrameTime);
+		iTween.RotateTo(GameObject.Find("pipe"), iTween.Hash("z", 10f, "speed", 10f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 
 		Assert.False(Host.DragTo("pipe", 1.66f, 0.29f));
 
 		AssertAt(5f, 3f, At("pipe"));
+		Assert.True(GameObject.Find("pipe").GetComponent<iTween>().enabled);
 		Assert.Equal(0f, Alpha("B2"));
 		Assert.True(GameManager.Instance.pipe1);
 		Assert.False(GameManager.Instance.pipe2);
@@ -96,6 +115,20 @@ public class LevelTests {
 		Host.RunUntil(() => GameObject.Find("p1").GetComponent<ParticleSystem>().isPlaying);
 
 		Assert.True(GameObject.Find("next").GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Theory]
+	[InlineData("machine", 3)]
+	[InlineData("transformer", 27)]
+	public void Level7_PartDroppedOutsideItsBox_GoesBackWithItsSnapOrder(string part, int order) {
+		Host.Build(7);
+		Engine.Frame(Host.FrameTime);
+		Vector3 start = At(part);
+
+		Assert.False(Host.DragTo(part, start.x, -3f));
+
+		AssertAt(start.x, start.y, At(part));
+		Assert.Equal(order, GameObject.Find(part).GetComponent<tk2dSprite>().SortingOrder);
 	}
 
 	[Fact]
