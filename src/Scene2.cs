@@ -19,8 +19,8 @@ public class Scene2 : MonoBehaviour {
 		iTween.RotateTo(GameObject.Find("tyre2"), iTween.Hash("z",-1080f, "speed", 200f, "easetype", iTween.EaseType.linear,"looptype",iTween.LoopType.loop));
 		// An alpha of 109/255, about 0.43, is the dimmed look for a locked button. Full alpha
 		// means the button is active.
-		GameObject.Find("forward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,(float)(109f/255f));
-		GameObject.Find("backward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,(float)(109f/255f));	
+		GameObject.Find("forward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,109f/255f);
+		GameObject.Find("backward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,109f/255f);	
 		GameObject.Find("forward").GetComponent<tk2dButton>().enabled = false;
 		GameObject.Find("backward").GetComponent<tk2dButton>().enabled = false;
 		// The roller flag stays false while the intro runs and is set true in truck().
@@ -195,8 +195,8 @@ public class Scene2 : MonoBehaviour {
 	void finishScene() {
 		GameObject.Find("next").GetComponent<AudioSource>().Play();
 		GameObject.Find("p1").GetComponent<ParticleSystem>().Play();
-		GameObject.Find("forward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,(float)(0f));	
-		GameObject.Find("backward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,(float)(0f));	
+		GameObject.Find("forward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,0f);	
+		GameObject.Find("backward").GetComponent<tk2dSprite>().color = new Color( 1f,1f,1f,0f);	
 		GameObject.Find("forward").GetComponent<tk2dButton>().enabled = false;
 		GameObject.Find("backward").GetComponent<tk2dButton>().enabled = false;
 		iTween.MoveTo(GameObject.Find("next"),iTween.Hash("x",4.067027f,"y",0.92f,"time",0.7f,"easetype",iTween.EaseType.easeOutElastic));
@@ -220,7 +220,7 @@ public class Scene2 : MonoBehaviour {
 		if (GameObject.Find ("truck").transform.position.x >= 1.463751f) {
 			if (GameObject.Find ("truck").transform.position.x < 5.316f) {
 				GameObject.Find ("forward").GetComponent<tk2dButton> ().enabled = false;
-				GameObject.Find ("forward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, (float)(109f / 255f));	
+				GameObject.Find ("forward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 109f / 255f);	
 				iTween.RotateTo (GameObject.Find ("tyre1"), iTween.Hash ("z", -1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 				iTween.RotateTo (GameObject.Find ("tyre2"), iTween.Hash ("z", -1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 				// When this move finishes it calls truckS1, which brings in truck2. This is the
@@ -235,7 +235,7 @@ public class Scene2 : MonoBehaviour {
 		if (GameObject.Find ("truck2").transform.position.x <= -1.963319f) {
 			if (GameObject.Find ("truck2").transform.position.x >= -3.97785f) {
 				GameObject.Find ("backward").GetComponent<tk2dButton> ().enabled = false;
-				GameObject.Find ("backward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, (float)(109f / 255f));	
+				GameObject.Find ("backward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 109f / 255f);	
 				// Its oncomplete, truckS2, starts truck3, so the order of the trucks depends on
 				// these callbacks.
 				iTween.MoveTo (GameObject.Find ("truck2"), iTween.Hash ("x", -6.706532f, "y", -1.117299f, "speed", 2f, "easetype", iTween.EaseType.linear, "oncomplete", "truckS2", "oncompletetarget", gameObject));
@@ -249,7 +249,7 @@ public class Scene2 : MonoBehaviour {
 		if (GameObject.Find ("truck3").transform.position.x >= 1.483528f) {
 			if (GameObject.Find ("truck3").transform.position.x < 4.545892f) {
 				GameObject.Find ("forward").GetComponent<tk2dButton> ().enabled = false;
-				GameObject.Find ("forward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, (float)(109f / 255f));	
+				GameObject.Find ("forward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 109f / 255f);	
 				iTween.MoveTo (GameObject.Find ("truck3"), iTween.Hash ("x", 6.545892f, "y", -1.792978f, "speed", 2f, "easetype", iTween.EaseType.linear, "oncomplete", "truck3S", "oncompletetarget", gameObject));
 				iTween.RotateTo (GameObject.Find ("tyre33"), iTween.Hash ("z", -1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 				iTween.RotateTo (GameObject.Find ("tyre32"), iTween.Hash ("z", -1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));	
@@ -261,7 +261,7 @@ public class Scene2 : MonoBehaviour {
 		if (GameObject.Find ("truck4").transform.position.x <= -1.893557f) {
 			if (GameObject.Find ("truck4").transform.position.x > -4.558026f) {
 				GameObject.Find ("backward").GetComponent<tk2dButton> ().enabled = false;
-				GameObject.Find ("backward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, (float)(109f / 255f));	
+				GameObject.Find ("backward").GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 109f / 255f);	
 				iTween.MoveTo (GameObject.Find ("truck4"), iTween.Hash ("x", -6.558026f, "y", -2.187991f, "speed", 2f, "easetype", iTween.EaseType.linear, "oncomplete", "finishScene", "oncompletetarget", gameObject));
 				iTween.RotateTo (GameObject.Find ("tyre44"), iTween.Hash ("z", 1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 				iTween.RotateTo (GameObject.Find ("tyre42"), iTween.Hash ("z", 1080f, "speed", 200f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
