@@ -67,7 +67,7 @@ public class Scene2 : MonoBehaviour {
 	
 	/// <summary>
 	/// Rebinds the forward button's handlers to truck3 before truck3 is ever moved. The button
-	/// stays locked until truckS2 enables it.
+	/// stays locked until stoptyre2 enables it, once truck3 has stopped.
 	/// </summary>
 	void truckS1(){
 		iTween.MoveTo(GameObject.Find("truck2"), iTween.Hash("x", 3.86896f,"y",-1.117299f,"speed",2f,"easetype",iTween.EaseType.linear,"oncomplete", "stoptyre1","oncompletetarget", gameObject));
